@@ -48,26 +48,26 @@ public class Hero : MonoBehaviour
         // the body during the physics step.
         pos = new Vector3(transform.position.x, transform.position.y, transform.position.z);
 
-        // Each key overwrites velocity, so with several keys held the last checked wins, d over s
-        // over a over w.
+        // Each key overwrites the walking velocity and keeps the vertical one, so gravity still acts;
+        // with several keys held the last checked wins, d over s over a over w.
         if (Input.GetKey("w")) //up
         {
-            m_Rigidbody.velocity = transform.forward * speed;
+            m_Rigidbody.velocity = transform.forward * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
         }
 
         if (Input.GetKey("a")) //left
         {
-            m_Rigidbody.velocity = -transform.right * speed;
+            m_Rigidbody.velocity = -transform.right * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
         }
 
         if (Input.GetKey("s")) //back
         {
-            m_Rigidbody.velocity = -transform.forward * speed;
+            m_Rigidbody.velocity = -transform.forward * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
         }
 
         if (Input.GetKey("d")) //right
         {
-            m_Rigidbody.velocity = transform.right * speed;
+            m_Rigidbody.velocity = transform.right * speed + new Vector3(0, m_Rigidbody.velocity.y, 0);
         }
 
         transform.position = pos;
