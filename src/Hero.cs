@@ -17,7 +17,7 @@ public class Hero : MonoBehaviour
 
     private Vector3 pos;
 
-    private string l0s3r;
+    private string gameOver;
 
     [SerializeField]
     private GUIStyle nameSome;      //fonts and colors
@@ -77,7 +77,7 @@ public class Hero : MonoBehaviour
         if(health <= 0 && !dead)
         {
             dead = true;
-            l0s3r = "GAMEOVER";
+            gameOver = "GAMEOVER";
             // Requires an object named "PlayerDeath" with an AudioSource.
             GameObject.Find("PlayerDeath").GetComponent<AudioSource>().Play();
             StartCoroutine(menulvl());
@@ -94,7 +94,7 @@ public class Hero : MonoBehaviour
 
     private void OnGUI()
     {
-        GUI.Label(new Rect(200, 225, 500, 500), l0s3r, nameSome);
+        GUI.Label(new Rect(200, 225, 500, 500), gameOver, nameSome);
     }
 
 
